@@ -135,6 +135,7 @@ namespace Keyword_Research
                             ResponseBuffer.Append(BufferString);
                         }
                     } while (Count > 0);   // Till no more bytes are returned
+                    Response.Close();
                 return ResponseBuffer.ToString();
             }
             catch (System.NotSupportedException _Exception1)
