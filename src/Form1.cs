@@ -25,12 +25,12 @@ namespace Keyword_Research
         }
 
         /// <summary>
-        /// The keyword goes into the query exactly as given. A keyword already wrapped in quotes
+        /// The keyword goes into the query URL-encoded. A keyword already wrapped in quotes
         /// searches for the exact phrase.
         /// </summary>
         private string get_google_page(string keyword)
         {
-            return HyperProxy.Request("http://www.google.com/search?q=" + keyword);
+            return HyperProxy.Request("http://www.google.com/search?q=" + System.Web.HttpUtility.UrlEncode(keyword));
         }
 
         /// <summary>
@@ -303,7 +303,7 @@ namespace Keyword_Research
             fdlg.Filter = "CSV files (*.csv)|*.csv|All files (*.*)|*.*";
             if (fdlg.ShowDialog() == DialogResult.OK)
             {
-                System.IO.Stream fileStream;
+                System.IO.Stream fileStream = null;
                 System.IO.StreamReader reader;
                 CsvReader csvreader;
                 string[] headers;
@@ -351,6 +351,7 @@ namespace Keyword_Research
                     string errMsg = ex.Message + "\n\nCannot open " + fdlg.FileName;
                     MessageBox.Show(errMsg, "Open error",
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    if (fileStream != null) fileStream.Close();
                     return;
                 }
                 reader.Close();
@@ -386,6 +387,7 @@ namespace Keyword_Research
                     writer.Write("Yahoo Page Links,\n");
                     for (int i = 0; i < dataGridView1.Rows.Count; i++)
                     {
+                        if (dataGridView1.Rows[i].IsNewRow) continue;
                         for (int j = 0; j < dataGridView1.Columns.Count; j++)
                         {
                             // Cell values are wrapped in quotes as they are. Null cells become an

@@ -55,7 +55,7 @@ namespace Keyword_Research
             int start = page * 10;
             try
             {
-                string data = HyperProxy.Request("http://www.google.co.uk/search?q=" + search_text + "&start=" + start);
+                string data = HyperProxy.Request("http://www.google.co.uk/search?q=" + HttpUtility.UrlEncode(search_text) + "&start=" + start);
                 /*
                  * GOOGLE SEARCH OUTPUT FORMAT
                  * ---------------------------
@@ -110,8 +110,9 @@ namespace Keyword_Research
                 
                     // Create a Web request and get the response
                     HttpWebRequest Request = (HttpWebRequest)WebRequest.Create(_G_URL);
-                    HttpWebResponse Response =
-                                (HttpWebResponse)Request.GetResponse();
+                    using (HttpWebResponse Response =
+                                (HttpWebResponse)Request.GetResponse())
+                    {
                     Stream ResponseStream = Response.GetResponseStream();
 
                     // Do the Read loop and don't care about the lenght of content, simply read
@@ -135,7 +136,7 @@ namespace Keyword_Research
                             ResponseBuffer.Append(BufferString);
                         }
                     } while (Count > 0);   // Till no more bytes are returned
-                    Response.Close();
+                    }
                 return ResponseBuffer.ToString();
             }
             catch (System.NotSupportedException _Exception1)
@@ -226,14 +227,15 @@ namespace Keyword_Research
                 if (0 != _CheckByte)
                 {
                     _CheckByte = 10 - _CheckByte;
-                    // With an odd digit count and an odd check value, the check is halved: 9
-                    // becomes 4.
+                    // With an odd digit count the check is halved, an odd one after adding nine:
+                    // 9 stays 9 and 4 becomes 2.
                     if (1 == (_Flag % 2))
                     {
                         if (1 == (_CheckByte % 2))
                         {
-                            _CheckByte >>= 1;
+                            _CheckByte += 9;
                         }//if ($checkbyte%2==1)
+                        _CheckByte >>= 1;
                     }//if ($flag%2==1)
                 }//if ($checkbyte!=0)
 
@@ -286,7 +288,7 @@ namespace Keyword_Research
         //allow access to the URL we are querying
         public string GooglePR_URL
         {
-            // ReturnPageRank appends the address and checksum to this value.
+            // Each ReturnPageRank query is this value with the address and checksum appended.
             get { return _GooglePR_URL; }
             set { _GooglePR_URL = value; }
         }
@@ -301,8 +303,8 @@ namespace Keyword_Research
             {// Check for a result
                 _SiteURL = CleanURL(_SiteURL);
                 string _CH = CheckHash(GetHash(_SiteURL));
-                _GooglePR_URL = _GooglePR_URL + _SiteURL + "&ch=" + _CH; ;//byte0-1 for query
-                string _Data = GetResponse(_GooglePR_URL);
+                string _Query = _GooglePR_URL + _SiteURL + "&ch=" + _CH; ;//byte0-1 for query
+                string _Data = GetResponse(_Query);
                 string _PR = null;
 
                 // If any data is returned after the query

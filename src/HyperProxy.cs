@@ -19,14 +19,16 @@ namespace Keyword_Research
             try
             {
                 WebRequest request = WebRequest.Create(url);
-                WebResponse response = request.GetResponse();
-                string contentType = response.ContentType;
-                Stream incomingStream = response.GetResponseStream();
-                Encoding encoding = Encoding.GetEncoding("utf-8");
-                StreamReader sr = new StreamReader(incomingStream, encoding);
-                Html = sr.ReadToEnd();
-                sr.Close();
-                response.Close();
+                using (WebResponse response = request.GetResponse())
+                {
+                    string contentType = response.ContentType;
+                    Stream incomingStream = response.GetResponseStream();
+                    Encoding encoding = Encoding.GetEncoding("utf-8");
+                    StreamReader sr = new StreamReader(incomingStream, encoding);
+                    Html = sr.ReadToEnd();
+                    sr.Close();
+                    response.Close();
+                }
             }
             catch (Exception e) {
 

@@ -185,6 +185,24 @@ namespace Keyword_Research.Tests
         }
 
         [Fact]
+        public void RankQueriesOnOneInstanceEachAskForTheirOwnAddress()
+        {
+            Google google = new Google();
+
+            Assert.Equal("10", google.ReturnPageRank("shoeworld.example"));
+            Assert.Equal("4", google.ReturnPageRank("footguide.example/shoe-care"));
+        }
+
+        [Fact]
+        public void RankChecksumHalvesTheCheckDigitOfAnOddDigitCount()
+        {
+            MethodInfo checkHash = typeof(Google).GetMethod("CheckHash", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            Assert.Equal("71123", checkHash.Invoke(new Google(), new object[] { "123" }));
+            Assert.Equal("79100", checkHash.Invoke(new Google(), new object[] { "100" }));
+        }
+
+        [Fact]
         public void SearchReturnsOneResultsPageInTheServiceOrder()
         {
             SearchResult[] results = Google.Search("leather");
