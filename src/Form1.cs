@@ -58,8 +58,7 @@ namespace Keyword_Research
         private string get_pr(string url)
         {
             Google google = new Google();
-            String pr = google.ReturnPageRank(url);
-            return pr;
+            return google.ReturnPageRank(url);
         }
 
         /// <summary>
@@ -367,7 +366,7 @@ namespace Keyword_Research
             fdlg.Filter = "CSV files (*.csv)|*.csv|All files (*.*)|*.*";
             if (fdlg.ShowDialog() == DialogResult.OK)
             {
-                System.IO.FileStream fileStream = (System.IO.FileStream)fdlg.OpenFile();
+                System.IO.Stream fileStream = fdlg.OpenFile();
                 System.IO.StreamWriter writer = new System.IO.StreamWriter(fileStream);
                 try
                 {

@@ -21,7 +21,6 @@ namespace Keyword_Research
                 WebRequest request = WebRequest.Create(url);
                 using (WebResponse response = request.GetResponse())
                 {
-                    string contentType = response.ContentType;
                     Stream incomingStream = response.GetResponseStream();
                     Encoding encoding = Encoding.GetEncoding("utf-8");
                     StreamReader sr = new StreamReader(incomingStream, encoding);
