@@ -272,8 +272,8 @@ namespace Keyword_Research
                     {
                         // Reduces modulo 2^32, so 2^32 + 5 becomes 5. This keeps the next multiply
                         // well inside a long.
-                        _Chk -= _32BitEquivalent * Convert.ToInt64(_Chk / _32BitEquivalent);
-                        _Chk = (_Chk < -2147483648) ? (_Chk + _32BitEquivalent) : _Chk;
+                        _Chk -= _32BitEquivalent * (_Chk / _32BitEquivalent);
+                        _Chk = (_Chk < int.MinValue) ? (_Chk + _32BitEquivalent) : _Chk;
                     }//if
 
                     // Adds each character's UTF-16 code value after the multiply; 'a' adds 97.
@@ -303,7 +303,7 @@ namespace Keyword_Research
             {// Check for a result
                 _SiteURL = CleanURL(_SiteURL);
                 string _CH = CheckHash(GetHash(_SiteURL));
-                string _Query = _GooglePR_URL + _SiteURL + "&ch=" + _CH; ;//byte0-1 for query
+                string _Query = _GooglePR_URL + _SiteURL + "&ch=" + _CH;//byte0-1 for query
                 string _Data = GetResponse(_Query);
                 string _PR = null;
 
