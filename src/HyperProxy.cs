@@ -26,7 +26,6 @@ namespace Keyword_Research
                     StreamReader sr = new StreamReader(incomingStream, encoding);
                     Html = sr.ReadToEnd();
                     sr.Close();
-                    response.Close();
                 }
             }
             catch (Exception e) {
